@@ -11,6 +11,7 @@ public class MainMenuClickListeners : MonoBehaviour {
 	void Start()
 	{
 		// An ad is requested every time the main menu loads.
+		AdNetworkID_Android.LoadAdNetworks();
 		Advertisement.Show();
 		Time.timeScale = 1;
 		Sound.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(SoundClickListener);
