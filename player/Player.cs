@@ -36,7 +36,6 @@ public static class Player {
 			return;
 		GameObject target = a.Length > 1 ? Get(a[1]) : null;
 		GameObject other = a.Length > 2 ? Get(a[2]) : null;
-		KeyCode key;
 		if(a[0] == "load" && a.Length == 2)
 			Engine.Load(a[1]);
 		else if(a[0] == "frames" && a.Length == 2 && int.TryParse(a[1], out int n))
@@ -44,8 +43,8 @@ public static class Player {
 				Engine.Frame();
 		else if(a[0] == "tilt" && a.Length == 2 && float.TryParse(a[1], out float x))
 			Input.acceleration.x = x;
-		else if(a[0] == "key" && a.Length == 2 && Enum.TryParse(a[1], true, out key))
-			Engine.Press(key);
+		else if(a[0] == "key" && a.Length == 2 && Enum.GetNames(typeof(KeyCode)).Any(k => k.ToLower() == a[1]))
+			Engine.Press(a[1]);
 		else if(a[0] == "state")
 			Console.WriteLine("scene " + Scenes[Application.loadedLevel] + ", time scale " + Time.timeScale + ", "
 				+ string.Join(" ", typeof(StaticVariables).GetFields().Select(f => f.Name + "=" + f.GetValue(null))) + ", prefs " + PlayerPrefs.Dump());

@@ -241,7 +241,8 @@ namespace UnityEngine
 			Wake();
 		}
 
-		public static void Press(KeyCode key) { pressed = key.ToString().ToLower(); }
+		/// <summary>The key, by its lower-case name, is down in the next frame.</summary>
+		public static void Press(string key) { pressed = key; }
 
 		/// <summary>A touch reaches only an object active in hierarchy whose collider is enabled.</summary>
 		public static bool Touch(GameObject target, string message)
