@@ -50,7 +50,7 @@ public static class Player {
 				+ string.Join(" ", typeof(StaticVariables).GetFields().Select(f => f.Name + "=" + f.GetValue(null))) + ", prefs " + PlayerPrefs.Dump());
 		else if(a[0] == "quit")
 			Engine.quit = true;
-		else if(a.Length < 2 || !"down up tap show enter exit hit".Split(' ').Contains(a[0]) || (a.Length == 3) != "enter exit hit".Contains(a[0]))
+		else if(!(a.Length == 2 && new[] { "down", "up", "tap", "show" }.Contains(a[0]) || a.Length == 3 && new[] { "enter", "exit", "hit" }.Contains(a[0])))
 			Console.WriteLine("unknown command: " + line);
 		else if(target == null || a.Length == 3 && other == null)
 			Console.WriteLine("no object named " + (target == null ? a[1] : a[2]));
