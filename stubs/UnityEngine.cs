@@ -301,7 +301,7 @@ namespace UnityEngine
 		static void Each(string method)
 		{
 			foreach (MonoBehaviour b in Active().Where(b => b.started).ToList())
-				if (b.enabled && b.gameObject.activeInHierarchy && objects.Contains(b.gameObject))
+				if (b.enabled && b.gameObject.activeInHierarchy)
 					Call(b, method, null);
 		}
 
