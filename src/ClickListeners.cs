@@ -72,7 +72,7 @@ public class ClickListeners : MonoBehaviour {
 		animation["Jump"].speed =1.3f;
 		animation.Play ("Jump");
 		// Disabling the collider stops the touch button from retriggering mid-jump. The space key
-		// calls this listener directly, so it can still restart the jump.
+		// calls this listener directly, and only while Jump is not playing.
 		JumpButton.GetComponent<BoxCollider>().enabled=false;
 		isjumped = true;
 		
@@ -108,9 +108,8 @@ public class ClickListeners : MonoBehaviour {
 			if(!animation.IsPlaying("Jump"))
 			{
 				isjumped=true;
-				
+				JumButtonClickListener(JumpButton);
 			}
-			JumButtonClickListener(JumpButton);
 			isJoyStickTouched=true;
 			
 		}

@@ -95,9 +95,9 @@ public class GroundControl : MonoBehaviour {
 			
 			CharacterController controller = GetComponent<CharacterController>();			
 			
-			// The forward step uses smoothDeltaTime twice: at 60 fps, 800 × (1/60)² ≈ 0.22 units
-			// per frame.
-			moveDirection = new Vector3(0, 0, 800 *Time.smoothDeltaTime);		   
+			// The forward step is 800 / 60 ≈ 13.3 units a second, scaled once by smoothDeltaTime:
+			// at 60 fps, about 0.22 units per frame.
+			moveDirection = new Vector3(0, 0, 800 / 60f);		   
 		    moveDirection = transform.TransformDirection(moveDirection);			
 			controller.Move(moveDirection * Time.smoothDeltaTime);
 
