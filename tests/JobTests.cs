@@ -175,13 +175,14 @@ public class JobTests {
 		Play("frames 10");
 		Assert.True(Get("Pony").transform.position.z > 0);
 		Assert.Equal("Gallop", Get("Pony").animation.playing);
-		// A second of race at 60 and at 30 frames a second (time scale 2: frames of 1/30 s) covers the same ground.
-		float z = Get("Pony").transform.position.z;
+		// A second of race at 60 and at 30 frames a second (time scale 2: frames of 1/30 s)
+		// covers the same ground.
+		float start = Get("Pony").transform.position.z;
 		Play("frames 60");
-		float at60 = Get("Pony").transform.position.z - z;
+		float mid = Get("Pony").transform.position.z;
 		Time.timeScale = 2;
 		Play("frames 30");
-		Assert.Equal(at60, Get("Pony").transform.position.z - z - at60, 3);
+		Assert.Equal(mid - start, Get("Pony").transform.position.z - mid, 3);
 	}
 
 	[Theory]
