@@ -30,7 +30,7 @@ public class ClickListeners : MonoBehaviour {
 		controller=transform.GetComponent<CharacterController>();
 		
 		//listener added for jump button, a click listener
-		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+=JumButtonClickListener;
+		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+=JumpButtonClickListener;
 		
 		//for pause button down and up listener
 		Pause.GetComponent<DialogButton>().TouchDown_Click_Event+=PauseClickListener;
@@ -63,7 +63,7 @@ public class ClickListeners : MonoBehaviour {
 	/// Called when jumped button clicked
 	/// </summary>
 	/// <param name="Sender">Sender.</param>
-	public void JumButtonClickListener(GameObject Sender)
+	public void JumpButtonClickListener(GameObject Sender)
 	{
 		
 		//all jump animation or all animation stopped
@@ -108,7 +108,7 @@ public class ClickListeners : MonoBehaviour {
 			if(!animation.IsPlaying("Jump"))
 			{
 				isjumped=true;
-				JumButtonClickListener(JumpButton);
+				JumpButtonClickListener(JumpButton);
 			}
 			isJoyStickTouched=true;
 			

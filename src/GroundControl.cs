@@ -18,7 +18,7 @@ public class GroundControl : MonoBehaviour {
 	
 	void Start()
 	{
-		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(JumButtonClickListener);
+		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(JumpButtonClickListener);
 		Invoke ("StartingGame", 3);
 	}
 	public void JumpAnimStop()
@@ -34,7 +34,7 @@ public class GroundControl : MonoBehaviour {
 		isjumped = false;
 	}
 
-	public void JumButtonClickListener(GameObject Sender)
+	public void JumpButtonClickListener(GameObject Sender)
 	{
 
 		gameObject.animation.Stop();

@@ -75,7 +75,7 @@ public class LevelClickListeners : MonoBehaviour {
         mAudioScript.playMusic(-1);
 	}
 	
-	 void AddClickListerToButton(GameObject button)
+	 void AddClickListenerToButton(GameObject button)
 	{
 		int levels = PlayerPrefs.GetInt("UnlockedLevels");
 		
