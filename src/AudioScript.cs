@@ -21,9 +21,9 @@ public class AudioScript : MonoBehaviour {
 	private AudioSource breathingSource;
 	private AudioSource bgMusicAudioSource;
 	private AudioSource horseStandSource;
-	private AudioSource snorSource;
-	private AudioSource snorSource2;
-	private AudioSource snorSource4;
+	private AudioSource sniffSource;
+	private AudioSource kickGroundSource;
+	private AudioSource lookAroundSource;
 	private AudioSource eatingSource;
 	private AudioSource buttonClickSource;
 	private AudioSource trotClipSource;
@@ -58,9 +58,9 @@ public class AudioScript : MonoBehaviour {
 		bgMusicAudioSource = getAudioSource(bgMusic, true,true,0.5f);
 		
 		horseStandSource = getAudioSource(horseStandClip, false,false, 1f);
-		snorSource = getAudioSource(SniffClip, false,false, 0.3f);
-		snorSource2 = getAudioSource(kickGroundClip,  false,false,0.3f);
-		snorSource4 = getAudioSource(lookAroundClip, false, false, 1f);
+		sniffSource = getAudioSource(SniffClip, false,false, 0.3f);
+		kickGroundSource = getAudioSource(kickGroundClip,  false,false,0.3f);
+		lookAroundSource = getAudioSource(lookAroundClip, false, false, 1f);
 		eatingSource = getAudioSource(eatingClip, false, false, 0.5f);
 		trotClipSource = getAudioSource(trotClip, false, false, 0.1f);
 		walkSource = getAudioSource(walkClip, false, false, 0.1f);
@@ -78,7 +78,7 @@ public class AudioScript : MonoBehaviour {
 	
 	/// <param name="animation">animations</param>
 	/// 0: stand
-	/// 1,3,4: dude's snore
+	/// 1: sniff, 3: kick ground, 4: look around
 	/// 2: eating
 	///  5 -> Pony Trot sound
 	///  6 -> Pony Walk sound
@@ -96,13 +96,13 @@ public class AudioScript : MonoBehaviour {
 					horseStandSource.Play ();
 			}
 			else if (animation == 1) {
-				snorSource.Play ();
+				sniffSource.Play ();
 			}
 			else if (animation == 3) {
-				snorSource2.Play ();
+				kickGroundSource.Play ();
 			}
 			else if  (animation == 4) {
-				snorSource4.Play ();
+				lookAroundSource.Play ();
 			}
 			else if (animation == 2){
 				eatingSource.Play();//eating sound
