@@ -115,7 +115,7 @@ public class MainScript : MonoBehaviour {
 			//Unlock level
 			int ChosenLevel =PlayerPrefs.GetInt("SelectedLevel")+1;
 			int AchievedLevel = PlayerPrefs.GetInt("UnlockedLevels");
-			if(ChosenLevel <= 5 && AchievedLevel < ChosenLevel)
+			if(ChosenLevel <= StaticVariables.MaxLevels && AchievedLevel < ChosenLevel)
 			{
 				
 				PlayerPrefs.SetInt("UnlockedLevels",ChosenLevel);
