@@ -56,7 +56,6 @@ public class GroundControl : MonoBehaviour {
 		
 		if(StaticVariables.StartGame == true)
 		{
-			float newSpeed       = speed * Time.smoothDeltaTime;
 			float newRotateSpeed = rotateSpeed * Time.smoothDeltaTime;
 			
 			// Dead zone of ±0.1 in x. Beyond it the pony turns at 20%, 50% or full rate up to 0.3,
