@@ -15,18 +15,18 @@ public class GameCompletionClickListeners : MonoBehaviour {
 		// carry a DialogButton.
 		if(NextButton != null)
 		{
-			NextButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(NextButtonClickListener);
-			NextButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(NextButtonUpClickListener);
+			NextButton.GetComponent<DialogButton>().TouchDown_Click_Event += NextButtonClickListener;
+			NextButton.GetComponent<DialogButton>().TouchUp_Click_Event += NextButtonUpClickListener;
 		}
 		if(MainMenuButton != null)
 		{
-			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(MainMenuClickListener);
-			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(MainMenuUpClickListener);
+			MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += MainMenuClickListener;
+			MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += MainMenuUpClickListener;
 		}
 		if(Restart != null)
 		{
-			Restart.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(RestartClickListener);
-			Restart.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(RestartUpClickListener);
+			Restart.GetComponent<DialogButton>().TouchDown_Click_Event += RestartClickListener;
+			Restart.GetComponent<DialogButton>().TouchUp_Click_Event += RestartUpClickListener;
 		}
 
 	}

@@ -18,7 +18,7 @@ public class GroundControl : MonoBehaviour {
 	
 	void Start()
 	{
-		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(JumpButtonClickListener);
+		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumpButtonClickListener;
 		Invoke ("StartingGame", 3);
 	}
 	public void JumpAnimStop()

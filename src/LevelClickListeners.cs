@@ -56,22 +56,22 @@ public class LevelClickListeners : MonoBehaviour {
 			}
 		}
         mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
-		Level1.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level1ClickListener);
-		Level1.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level1UpClickListener);
+		Level1.GetComponent<DialogButton>().TouchDown_Click_Event += Level1ClickListener;
+		Level1.GetComponent<DialogButton>().TouchUp_Click_Event += Level1UpClickListener;
 		
-		Level2.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level2ClickListener);
-		Level2.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level2UpClickListener);
-		Level3.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level3ClickListener);
-		Level3.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level3UpClickListener);
+		Level2.GetComponent<DialogButton>().TouchDown_Click_Event += Level2ClickListener;
+		Level2.GetComponent<DialogButton>().TouchUp_Click_Event += Level2UpClickListener;
+		Level3.GetComponent<DialogButton>().TouchDown_Click_Event += Level3ClickListener;
+		Level3.GetComponent<DialogButton>().TouchUp_Click_Event += Level3UpClickListener;
 		
-		Level4.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level4ClickListener);
-		Level4.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level4UpClickListener);
+		Level4.GetComponent<DialogButton>().TouchDown_Click_Event += Level4ClickListener;
+		Level4.GetComponent<DialogButton>().TouchUp_Click_Event += Level4UpClickListener;
 
-		Level5.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level5ClickListener);
-		Level5.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level5UpClickListener);
+		Level5.GetComponent<DialogButton>().TouchDown_Click_Event += Level5ClickListener;
+		Level5.GetComponent<DialogButton>().TouchUp_Click_Event += Level5UpClickListener;
 		
-		Back.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(BackClickListener);
-		Back.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(BackUpClickListener);
+		Back.GetComponent<DialogButton>().TouchDown_Click_Event += BackClickListener;
+		Back.GetComponent<DialogButton>().TouchUp_Click_Event += BackUpClickListener;
         mAudioScript.playMusic(-1);
 	}
 	
