@@ -10,7 +10,6 @@ public class GroundControl : MonoBehaviour {
 	public GameObject JumpButton;
 
 	float rotateSpeed = 100f;
-	float speed       = 20f; 
 	
 	bool isjumped;
 	
